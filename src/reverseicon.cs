@@ -1,0 +1,21 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Printout for reverse.
+/// </summary>
+public class reverseicon : MonoBehaviour {
+	
+	// Update is called once per frame
+	void Update () {
+		
+		bool right = true;
+		
+		// Shows an arrow for the static direction chosen in reverseselect.
+		if ( reverseselect.reverse == right)
+			GetComponent<TextMesh>().text = "<-";
+		
+		else if (reverseselect.reverse == false)
+			GetComponent<TextMesh>().text = "->";
+	}
+}
