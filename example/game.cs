@@ -28,20 +28,43 @@ public static class game {
 
 	/// <summary>Runs one command and gives the screen after it.</summary>
 	public static string Do(string command) {
-		var level = Application.loadedLevelName;
+		var scene = GameObject.all.FirstOrDefault();
 		var words = command.Split(' ', 2);
 		var arg = words.Length > 1 ? words[1] : "";
 		var target = GameObject.Find(arg);
-		if (target == null && words[0] == "tap") return "no object named " + arg + "\n";
-		if (words[0] == "tap") {
-			Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(target.transform.position.x, target.transform.position.y) } };
-			Application.Frame(frame);
-		} else if (words[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds)) {
-			for (int i = (int)Math.Round(seconds / frame); i > 0; i--) Application.Frame(frame);
-		} else {
-			return "unknown command: " + command + "\n";
+		var car = GameObject.all.Find(g => g.tag == "Player");
+		if (target == null && words[0] is "tap" or "hit" or "leave" or "enter") return "no object named " + arg + "\n";
+		if (car == null && words[0] is "speed" or "hit" or "leave" or "enter") return "no car here\n";
+		try {
+			switch (words[0]) {
+			case "tap":
+				Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(target.transform.position.x, target.transform.position.y) } };
+				Application.Frame(frame);
+				break;
+			case "wait":
+				for (int i = (int)Math.Round(Number(arg) / frame); i > 0; i--) Application.Frame(frame);
+				break;
+			case "speed":
+				var v = arg.Split(' ');
+				car.rigidbody.velocity = new Vector3(Number(v[0]), Number(v[1]), Number(v[2]));
+				break;
+			case "hit":
+				car.SendMessage("OnCollisionEnter", new Collision { gameObject = target });
+				break;
+			case "leave":
+				car.SendMessage("OnCollisionExit", new Collision { gameObject = target });
+				break;
+			case "enter":
+				target.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
+				break;
+			default:
+				return "unknown command: " + command + "\n";
+			}
+		} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
+			return "not a number in: " + command + "\n";
 		}
-		if (Application.loadedLevelName != level) Application.Frame(0);
+		// A scene that has just loaded runs its first frame before the screen shows it.
+		if (GameObject.all.FirstOrDefault() != scene) Application.Frame(0);
 		return Screen();
 	}
 
@@ -52,11 +75,18 @@ public static class game {
 			if (g.guiText != null && g.guiText.enabled) s.Append(g.name + ": " + g.guiText.text + "\n");
 			if (g.guiTexture != null && g.guiTexture.enabled) s.Append(g.name + " [" + g.guiTexture.texture.name + "]\n");
 		}
+		var car = GameObject.all.Find(g => g.tag == "Player");
+		if (car?.GetComponent<carcontrol>() != null) {
+			var skid = (AudioSource)car.GetComponents(typeof(AudioSource))[1];
+			s.Append("go " + carcontrol.go + ", smoke " + (car.particleSystem.enableEmission ? "on" : "off") + ", skid " + (skid.enabled ? "on" : "off") + " at pitch " + skid.pitch.ToString("f2") + "\n");
+		}
 		if (Application.played.Count > 0)
 			s.Append("played: " + string.Join(", ", Application.played.GroupBy(p => p).Select(p => p.Count() > 1 ? p.Key + " x" + p.Count() : p.Key)) + "\n");
 		Application.played.Clear();
 		return s.Append("\n").ToString();
 	}
+
+	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
 	static GameObject Obj(string name, params Type[] parts) {
 		var g = new GameObject(name);
@@ -83,6 +113,31 @@ public static class game {
 			Obj("playersicon", typeof(TextMesh), typeof(playersicon));
 			Obj("tofu", typeof(Collider), typeof(AudioSource), typeof(loadlevel));
 			Obj("water", typeof(Collider), typeof(AudioSource), typeof(loadlevel));
+		} else if (level.StartsWith("tofu") || level.StartsWith("water")) {
+			bool tofu = level.StartsWith("tofu");
+			Obj("start", typeof(Collider), typeof(timer));
+			Obj("sprinter", typeof(Collider));
+			Obj("menu", typeof(GUITexture)).guiTexture.enabled = false;
+			Obj("retry", typeof(GUITexture)).guiTexture.enabled = false;
+			if (!tofu) Obj("waterspill", typeof(GUITexture));
+			Obj(tofu ? "tofuhealth" : "waterhealth", typeof(GUITexture));
+			var penalty = Car(typeof(carcontrol), typeof(racemenu)).AddComponent(tofu ? typeof(penaltytimer) : typeof(penaltytimerwater));
+			// The texts come after the car, so that they show the time of the frame that they are in.
+			Obj("time", typeof(GUIText), typeof(printstarttime));
+			if (tofu) Obj("penalty", typeof(GUIText), typeof(printpenaltytime));
+			// The penalty timer's textures and gauge, set as the engine's inspector would.
+			foreach (var f in penalty.GetType().GetFields()) {
+				if (f.FieldType == typeof(Texture2D)) f.SetValue(penalty, new Texture2D(f.Name));
+				if (f.FieldType == typeof(GUITexture)) f.SetValue(penalty, GameObject.Find(f.Name)?.guiTexture);
+			}
 		}
+	}
+
+	static GameObject Car(params Type[] scripts) {
+		foreach (var wheel in new[] { "FLWheel", "FRWheel", "RLWheel", "RRWheel" }) Obj(wheel);
+		// The engine's sound, then the skid's.
+		var car = Obj("car", new[] { typeof(Collider), typeof(Rigidbody), typeof(AudioSource), typeof(AudioSource), typeof(ParticleSystem), typeof(tyresmoke) }.Concat(scripts).ToArray());
+		car.tag = "Player";
+		return car;
 	}
 }

@@ -46,16 +46,6 @@ public class penaltytimerwater : MonoBehaviour {
 			Handheld.Vibrate ();
 		}
 		
-		// Any contact lasting at least 0.01 seconds ends the run with the spilled gauge.
-		if (penaltyTimer >=0.01f) 
-		{
-			waterhealth.texture = waterspilled;
-			carcontrol.go = false;
-		menubutton.guiTexture.enabled = true;
-		retrybutton.guiTexture.enabled = true;
-		waterspill.guiTexture.enabled = true;
-		}
-	
 		// The gauge reads lateral velocity from tyresmoke, not a stored amount.
 		waterlevel = tyresmoke.sidespeed;
 		
@@ -98,6 +88,16 @@ public class penaltytimerwater : MonoBehaviour {
 			waterhealth.texture = water4;
 		}
 
+		// Any contact lasting at least 0.01 seconds ends the run with the spilled gauge.
+		if (penaltyTimer >=0.01f) 
+		{
+			waterhealth.texture = waterspilled;
+			carcontrol.go = false;
+		menubutton.guiTexture.enabled = true;
+		retrybutton.guiTexture.enabled = true;
+		waterspill.guiTexture.enabled = true;
+		}
+	
 		// Sliding sideways at 18.6 or more in either direction spills the drink and stops the car.
 		if (waterlevel >= 18.6f) 
 		{
