@@ -57,6 +57,9 @@ public static class game {
 			case "enter":
 				target.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
 				break;
+			case "type" when TouchScreenKeyboard.shown != null:
+				TouchScreenKeyboard.shown.text = arg;
+				break;
 			default:
 				return "unknown command: " + command + "\n";
 			}
@@ -80,6 +83,9 @@ public static class game {
 			var skid = (AudioSource)car.GetComponents(typeof(AudioSource))[1];
 			s.Append("go " + carcontrol.go + ", smoke " + (car.particleSystem.enableEmission ? "on" : "off") + ", skid " + (skid.enabled ? "on" : "off") + " at pitch " + skid.pitch.ToString("f2") + "\n");
 		}
+		if (car?.GetComponent<carcontrolmultiplayer>() != null) s.Append("go " + carcontrolmultiplayer.go + ", peer " + Network.peerType + "\n");
+		if (TouchScreenKeyboard.shown != null) s.Append("keyboard: " + TouchScreenKeyboard.shown.text + "\n");
+		if (Time.timeScale != 1 || AudioListener.volume != 1) s.Append("time scale " + Time.timeScale + ", volume " + AudioListener.volume + "\n");
 		if (Application.played.Count > 0)
 			s.Append("played: " + string.Join(", ", Application.played.GroupBy(p => p).Select(p => p.Count() > 1 ? p.Key + " x" + p.Count() : p.Key)) + "\n");
 		Application.played.Clear();
@@ -113,6 +119,14 @@ public static class game {
 			Obj("playersicon", typeof(TextMesh), typeof(playersicon));
 			Obj("tofu", typeof(Collider), typeof(AudioSource), typeof(loadlevel));
 			Obj("water", typeof(Collider), typeof(AudioSource), typeof(loadlevel));
+		} else if (level.EndsWith("multiplayer")) {
+			Obj("network", typeof(NetworkView), typeof(networkconnnect));
+			foreach (var button in new[] { "player1", "player2", "ae86", "rx7fc", "rx7fd", "skyline", "sil80", "evo", "menu", "retry", "pause", "go" })
+				Obj(button, typeof(GUITexture));
+			Obj("ipnumber", typeof(GUIText));
+			Obj("counter", typeof(GUIText));
+			Obj("countdown");
+			Car(typeof(carcontrolmultiplayer));
 		} else if (level.StartsWith("tofu") || level.StartsWith("water")) {
 			bool tofu = level.StartsWith("tofu");
 			Obj("start", typeof(Collider), typeof(timer));

@@ -28,8 +28,9 @@ public static class Network {
 	internal static readonly Dictionary<TcpClient, string> peers = new Dictionary<TcpClient, string>();
 
 	public static void InitializeServer(int connections, int listenPort, bool useNat) {
-		listener = new TcpListener(IPAddress.Loopback, listenPort);
-		listener.Start();
+		var server = new TcpListener(IPAddress.Loopback, listenPort);
+		server.Start();
+		listener = server;
 		room = connections;
 		player.ipAddress = IPAddress.Loopback.ToString();
 		peerType = NetworkPeerType.Server;
