@@ -66,8 +66,9 @@ public class networkconnnect : MonoBehaviour
 		// over.
 		countdown = 5;
 		player = "none";
-		// A retry from the pause menu arrives with timeScale 0, so it must be set back to 1.
+		// A retry from the pause menu arrives with timeScale 0 and the sound off, so both are set back.
 		Time.timeScale = 1;
+		AudioListener.volume = 1;
 }
 	
 	
@@ -305,7 +306,7 @@ foreach (Touch touch in Input.touches) {
 // together. On a disconnected client, go connects to the IP that was typed.
 foreach (Touch touch in Input.touches) {
 		if(touch.phase == TouchPhase.Began) {
-		if(gobutton.HitTest(touch.position)) {
+		if(gobutton.HitTest(touch.position) && gobutton.guiTexture.enabled == true) {
 		if(Network.isServer) {
 			this.networkView.RPC("Readytorace",RPCMode.All);
 			ipadress.guiText.enabled = false;

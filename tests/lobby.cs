@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
@@ -99,7 +100,7 @@ public class lobby : IDisposable {
 	public void MenuAndRetryDisconnectAndLeaveOrReloadTheLobby() {
 		Countdown();
 		game.Do("tap pause");
-		Assert.StartsWith("level tofumultiplayer\nplayer1 [player1]\nplayer2 [player2]\npause [pause]\ngo False, peer Disconnected\n", game.Do("tap retry"));
+		Assert.StartsWith("level tofumultiplayer\nplayer1 [player1]\nplayer2 [player2]\npause [pause]\ngo False, peer Disconnected\n\n", game.Do("tap retry"));
 		Countdown();
 		game.Do("tap pause");
 		Assert.StartsWith("level menu\n", game.Do("tap menu"));
@@ -107,7 +108,13 @@ public class lobby : IDisposable {
 	}
 
 	[Fact]
-	public void HiddenMenuAndRetryDoNothing() {
+	public void HiddenGoMenuAndRetryDoNothing() {
+		var errors = new StringWriter();
+		var stderr = Console.Error;
+		Console.SetError(errors);
+		game.Do("tap go");
+		Console.SetError(stderr);
+		Assert.Equal("", errors.ToString());
 		Countdown();
 		Assert.Contains("counter: \ngo False, peer Server\n", game.Do("tap menu"));
 		Assert.Contains("counter: \ngo False, peer Server\n", game.Do("tap retry"));
