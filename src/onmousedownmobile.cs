@@ -11,10 +11,9 @@ public class onmousedownmobile : MonoBehaviour
         for(var i=0; i<Input.touchCount; ++i) {
             if (Input.GetTouch(i).phase == TouchPhase.Began) {
                 var ray=camera.ScreenPointToRay(Input.GetTouch(i).position);
-                // SendMessage needs a receiver, so any collider hit here should carry an
-                // OnMouseDown.
+                // A collider without an OnMouseDown, such as the ground, is passed over.
                 if(Physics.Raycast(ray,out hit))
-               hit.transform.gameObject.SendMessage("OnMouseDown");
+               hit.transform.gameObject.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             }
         }
     }

@@ -14,6 +14,7 @@ public class tyresmoke : MonoBehaviour {
 	public GameObject rightrear;
 	public static float steerangle;
 	public int audioClipSpeed=15;
+	float frontspin;
 	
 	public void Start () {
 		
@@ -35,13 +36,15 @@ public class tyresmoke : MonoBehaviour {
         forwardspeed = transform.InverseTransformDirection(rigidbody.velocity).z;
         // Static, so the spill gauge in penaltytimerwater reads this value each frame.
         sidespeed = transform.InverseTransformDirection(rigidbody.velocity).x;
-		leftwheel.transform.localRotation = Quaternion.Euler(Vector3.up * steerangle);
-        rightwheel.transform.localRotation = Quaternion.Euler(Vector3.up  *steerangle);		
+		leftwheel.transform.localRotation = Quaternion.Euler(new Vector3(frontspin, steerangle, 0));
+        rightwheel.transform.localRotation = Quaternion.Euler(new Vector3(frontspin, steerangle, 0));		
 		// Rotates by forward speed every frame, so wheel spin speed also depends on frame rate.
 		leftrear.transform.Rotate (forwardspeed,0,0); // Rear wheels should remain still and be rotated in the forward direction.
 		rightrear.transform.Rotate (forwardspeed,0,0);
 		leftwheel.transform.Rotate (forwardspeed,0,0);
 		rightwheel.transform.Rotate (forwardspeed,0,0);
+		// The steer above sets the front wheels afresh, so their spin is carried here.
+		frontspin = (frontspin + forwardspeed) % 360;
 		
 	
 		// Lateral speed within plus or minus 5 counts as no skid.

@@ -46,12 +46,16 @@ public class GameObject : Object {
 
 	public static GameObject Find(string name) => all.Find(g => g.name == name);
 
-	public void SendMessage(string methodName, object value = null) {
+	public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
+
+	public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 		bool heard = false;
 		foreach (var b in components.OfType<MonoBehaviour>().ToArray()) heard |= b.Call(methodName, value);
-		if (!heard) Console.Error.WriteLine("SendMessage " + methodName + " has no receiver on " + name);
+		if (!heard && options == SendMessageOptions.RequireReceiver) Console.Error.WriteLine("SendMessage " + methodName + " has no receiver on " + name);
 	}
 }
+
+public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 public class Component : Object {
 	public GameObject gameObject => owner;
