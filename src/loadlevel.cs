@@ -9,45 +9,43 @@ public class loadlevel : MonoBehaviour
  /// night, multiplayer.
  /// </summary>
  public virtual void OnMouseDown() {
- var isreverse = true;
   if(reverseselect.reverse == false) {
   Application.LoadLevel(this.gameObject.name);
   this.audio.Play();
   Handheld.StartActivityIndicator();
    }
-   if(reverseselect.reverse == isreverse) {
+   if(reverseselect.reverse == true) {
    Application.LoadLevel(this.gameObject.name + "reverse");
    this.audio.Play();
    Handheld.StartActivityIndicator();
    }
-   // isreverse is only the constant true, so this reads as "night is on".
-   if(timeselect.night == isreverse && reverseselect.reverse == false) {
+   if(timeselect.night == true && reverseselect.reverse == false) {
    Application.LoadLevel(this.gameObject.name + "night");
    this.audio.Play();
    Handheld.StartActivityIndicator();
    }
-   if(timeselect.night == isreverse && reverseselect.reverse == isreverse) {
+   if(timeselect.night == true && reverseselect.reverse == true) {
    Application.LoadLevel(this.gameObject.name + "reversenight");
    this.audio.Play();
    Handheld.StartActivityIndicator();
    }
-   if(playersselect.multiplayer == isreverse) {
+   if(playersselect.multiplayer == true) {
    Application.LoadLevel(this.gameObject.name + "multiplayer");
    this.audio.Play();
    Handheld.StartActivityIndicator();
    }
-   if(playersselect.multiplayer == isreverse && reverseselect.reverse == isreverse) {
+   if(playersselect.multiplayer == true && reverseselect.reverse == true) {
    Application.LoadLevel(this.gameObject.name + "reversemultiplayer");
    this.audio.Play();
    Handheld.StartActivityIndicator();
    }
-   if(playersselect.multiplayer == isreverse && timeselect.night == isreverse) {
+   if(playersselect.multiplayer == true && timeselect.night == true) {
    Application.LoadLevel(this.gameObject.name + "nightmultiplayer");
    this.audio.Play(); 
    Handheld.StartActivityIndicator();
     }
    // All three options together give the name plus "reversenightmultiplayer".
-   if(playersselect.multiplayer == isreverse && timeselect.night == isreverse && reverseselect.reverse == isreverse) {
+   if(playersselect.multiplayer == true && timeselect.night == true && reverseselect.reverse == true) {
    Application.LoadLevel(this.gameObject.name + "reversenightmultiplayer");
    this.audio.Play();
    Handheld.StartActivityIndicator();

@@ -81,7 +81,6 @@ public class networkconnnect : MonoBehaviour
 	/// which the player buttons further down set.
 	/// </summary>
 	public virtual void Update () {
-var isready = true;
 		foreach (Touch touch in Input.touches) {
 		if(touch.phase == TouchPhase.Began) {
 		if(evo.HitTest(touch.position)) {
@@ -364,7 +363,7 @@ foreach (Touch touch in Input.touches) {
 }
 	// The visible counter is the signal that the race is starting, so Startrace runs once every
 	// frame until it hides itself.
-	if(counter.guiText.enabled == isready)Startrace();
+	if(counter.guiText.enabled == true)Startrace();
 }
 
 /// <summary>

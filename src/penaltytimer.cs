@@ -31,8 +31,7 @@ public class penaltytimer : MonoBehaviour {
 	
 	public void Update()
 	{
-		bool demostart = true;
-		if (IncreaseTime == demostart) 
+		if (IncreaseTime == true) 
 		{
 			penaltyTimer += Time.deltaTime;
 			Handheld.Vibrate ();

@@ -39,8 +39,7 @@ public class penaltytimerwater : MonoBehaviour {
 	
 	public void Update()
 	{
-		bool demostart = true;
-		if (IncreaseTime == demostart) 
+		if (IncreaseTime == true) 
 		{
 			penaltyTimer += Time.deltaTime;
 			Handheld.Vibrate ();

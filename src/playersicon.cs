@@ -9,10 +9,8 @@ public class playersicon : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		bool multiplayer = true;
-		
 		// Mirrors the static player count chosen in playersselect every frame.
-		if ( playersselect.multiplayer == multiplayer)
+		if ( playersselect.multiplayer == true)
 			GetComponent<TextMesh>().text = "2P";
 		
 		else if (playersselect.multiplayer == false)

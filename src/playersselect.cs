@@ -15,7 +15,6 @@ public class playersselect : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		bool SecondPlayer = true;
 			for (int i=0;i<Input.touches.Length;i++){
 			Touch touch=Input.touches[i];
 			Ray ray= Camera.main.ScreenPointToRay(touch.position);
@@ -34,7 +33,7 @@ public class playersselect : MonoBehaviour {
 							multiplayer = true;
 							audio.Play ();
 						}
-						else if (multiplayer == SecondPlayer)
+						else if (multiplayer == true)
 						{
 							multiplayer = false;
 							audio.Play ();

@@ -9,10 +9,8 @@ public class reverseicon : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		bool right = true;
-		
 		// Shows an arrow for the static direction chosen in reverseselect.
-		if ( reverseselect.reverse == right)
+		if ( reverseselect.reverse == true)
 			GetComponent<TextMesh>().text = "<-";
 		
 		else if (reverseselect.reverse == false)

@@ -14,7 +14,6 @@ public class reverseselect : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 				
-		bool right = true;
 		for (int i=0;i<Input.touches.Length;i++){
 			Touch touch=Input.touches[i];
 			Ray ray= Camera.main.ScreenPointToRay(touch.position);
@@ -32,7 +31,7 @@ public class reverseselect : MonoBehaviour {
 							reverse = true;
 							audio.Play ();
 						}
-						else if (reverse == right)
+						else if (reverse == true)
 						{
 							reverse = false;
 							audio.Play ();

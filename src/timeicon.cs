@@ -9,10 +9,8 @@ public class timeicon : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		bool night = true;
-		
 		// Mirrors the static time-of-day flag from timeselect every frame.
-		if ( timeselect.night == night)
+		if ( timeselect.night == true)
 			GetComponent<TextMesh>().text = "night";
 		
 		else if (timeselect.night == false)

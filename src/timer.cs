@@ -20,9 +20,7 @@ public class timer : MonoBehaviour {
 
 	public void Update () {
 		
-		bool demostart = true;
-		
-		if (startTime == demostart) 
+		if (startTime == true) 
 		{
 			totalTime += Time.deltaTime;
 		}

@@ -14,7 +14,6 @@ public class timeselect : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		bool Dusk = true;
 			for (int i=0;i<Input.touches.Length;i++){
 			Touch touch=Input.touches[i];
 			Ray ray= Camera.main.ScreenPointToRay(touch.position);
@@ -32,7 +31,7 @@ public class timeselect : MonoBehaviour {
 							night = true;
 							audio.Play ();
 						}
-						else if (night == Dusk)
+						else if (night == true)
 						{
 							night = false;
 							audio.Play ();
